@@ -1,0 +1,16 @@
+using UnityEngine;
+using cn.sharesdk.unity3d;
+using LitJson;
+using renrivel;
+using renrivel.DownloadFile;
+using jalvotia;
+
+public class IAPObserver : IEventObserver
+{
+    /// <summary>
+    /// Public static product ids, readable without an observer instance.
+    /// </summary>
+    public static string kProductIDConsumable = "consumable";
+    public static string kProductIDNonConsumable = "noads_2";
+    public static string kProductIDSubscription = "subscription";
+}

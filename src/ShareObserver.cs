@@ -1,0 +1,25 @@
+using cn.sharesdk.unity3d;
+using LitJson;
+using jalvotia;
+using renrivel;
+using UnityEngine;
+using System;
+using jalvotia.adx;
+using Object = UnityEngine.Object;
+
+public class ShareObserver : IEventObserver
+{
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    /// <summary>
+    /// Returns true to report the event as handled.
+    /// </summary>
+    bool Share(IEvent evt)
+    {
+        Debug.Log("未实现");
+        return true;
+    }
+}
