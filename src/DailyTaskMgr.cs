@@ -20,7 +20,7 @@ public class DailyTaskMgr : MonoBehaviourSingleton<DailyTaskMgr>
     {
     }
 
-    public void UpdateTask(GameConfigDailyTask.TASKTYPE taskType, int count1, int count2, bool increase)
+    public void UpdateTask(GameConfigDailyTask.TASKTYPE taskType, int count1, int count2 = -1, bool increase = false)
     {
     }
 

@@ -11,6 +11,17 @@ using System.Collections.Generic;
 /// </summary>
 public static class GameUtil
 {
+    public enum ENUM_EVENT
+    {
+        BLOCKLOGIC_REMOVE = -42300,
+        NEWGAME_GET_FUNCARD = -45000,
+        BLOCKLOGIC_RELIVE = -46000,
+        EVENT_UI_SKIN = -57000,
+        PURCHASE_NON_CONSUMABLE = -58000,
+        PURCHASE_RESTORE = -58100,
+        NEWGAME_CONTINUE = -59000,
+    }
+
     public static readonly System.Random Random = new System.Random();
     
     public static void DestoryAllChildren(Transform parent)

@@ -1,4 +1,3 @@
-using cn.sharesdk.unity3d;
 using renrivel;
 using UnityEngine;
 using System;

@@ -1,8 +1,5 @@
 using UnityEngine;
-using cn.sharesdk.unity3d;
-using LitJson;
 using renrivel;
-using renrivel.DownloadFile;
 using jalvotia;
 
 public class IAPObserver : IEventObserver

@@ -1,9 +1,6 @@
 using System.Xml.Serialization;
 using renrivel;
 using UnityEngine;
-using cn.sharesdk.unity3d;
-using LitJson;
-using renrivel.DownloadFile;
 using jalvotia;
 
 public class InitPlugin : IGamePlugin

@@ -1,10 +1,7 @@
-using cn.sharesdk.unity3d;
-using LitJson;
 using jalvotia;
 using renrivel;
 using UnityEngine;
 using System;
-using jalvotia.adx;
 using Object = UnityEngine.Object;
 
 public class ShareObserver : IEventObserver
@@ -12,6 +9,7 @@ public class ShareObserver : IEventObserver
     // Use this for initialization
     void Start()
     {
+        SubscribeEvent(CmdEvent.CMD_Share_Game, Share);
     }
 
     /// <summary>

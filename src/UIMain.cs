@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using jalvotia;
-using jalvotia.UserInfo;
+using static jalvotia.UserInfo;
 using renrivel;
 using ProtoBuf;
 

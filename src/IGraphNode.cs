@@ -1,0 +1,4 @@
+public interface IGraphNode
+{
+    int GetDistance(IGraphNode other);
+}
