@@ -113,7 +113,7 @@ namespace UnityEngine
         public static bool Execute(string line, TextWriter output)
         {
             var a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (a.Length == 0) return true;
+            if (a.Length == 0 || a[0].StartsWith("#")) return true;
             var inv = CultureInfo.InvariantCulture;
             GameObject Target() => Find(a[1]) ?? throw new ArgumentException("no active object " + a[1]);
             try
