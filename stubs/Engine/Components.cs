@@ -28,7 +28,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetFloat(string property, float value) => floats[property] = value;
-        public float GetFloat(string property) => floats.TryGetValue(property, out var v) ? v : 0;
     }
 
     public class AssetBundle : Object
@@ -161,14 +160,11 @@ namespace UnityEngine.Networking
     /// <summary>No network here: every request ends at once with a network error.</summary>
     public class UnityWebRequest
     {
-        public string url { get; private set; }
         public bool isNetworkError { get; private set; }
-        public string error { get; private set; }
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest();
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             isNetworkError = true;
-            error = "Cannot resolve destination host";
             return new UnityWebRequestAsyncOperation();
         }
         public string GetResponseHeader(string name) => null;
