@@ -22,7 +22,7 @@ namespace UnityEngine
         /// <summary>Drops every object, coroutine and setting: a fresh world (used by tests).</summary>
         public static void Reset()
         {
-            foreach (var g in roots.SelectMany(Subtree).ToList()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
+            MarkDestroyed(roots.SelectMany(Subtree).ToList());
             roots.Clear(); coroutines.Clear(); pendingDestroy.Clear(); timedDestroy.Clear();
             Time.Reset(); Input.Reset(); Application.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null;
         }
@@ -168,6 +168,11 @@ namespace UnityEngine
             foreach (var obj in now) DestroyNow(obj);
         }
 
+        static void MarkDestroyed(List<GameObject> objects)
+        {
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
+        }
+
         static void DestroyNow(Object obj)
         {
             if (obj.destroyed) return;
@@ -176,7 +181,7 @@ namespace UnityEngine
                 var all = Subtree(go).ToList();
                 foreach (var c in all.SelectMany(g => g.components).ToList()) if (c.awoken) Invoke(c, "OnDestroy");
                 if (go.transform.parentTransform is null) roots.Remove(go); else go.transform.parentTransform.children.Remove(go.transform);
-                foreach (var g in all) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
+                MarkDestroyed(all);
             }
             else if (obj is Component c)
             {
