@@ -50,9 +50,16 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
         if (widget.IsShowByQueue())
         {
             queue.Add(widget);
-            widget.gameObject.SetActive(queue.Count == 1);
+            // A waiting widget stays active while its caller sets it up; it does not start and is
+            // hidden at the end of the frame, until its turn.
+            widget.enabled = queue.Count == 1;
         }
         return widget;
+    }
+
+    private void LateUpdate()
+    {
+        foreach (IUIWidget waiting in queue.Skip(1)) waiting.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -86,7 +93,11 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
             bool shown = queue.Count > 0 && queue[0] == widget;
             queue.Remove(widget);
             if (widget != null) Destroy(widget.gameObject);
-            if (shown && queue.Count > 0) queue[0].gameObject.SetActive(true);
+            if (shown && queue.Count > 0)
+            {
+                queue[0].gameObject.SetActive(true);
+                queue[0].enabled = true;
+            }
         }
         if (callback != null) callback();
     }

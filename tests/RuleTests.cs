@@ -503,12 +503,13 @@ public class UISystemRuleTests : GameTest
     }
 
     [Fact]
-    public void Queued_widgets_are_shown_one_at_a_time_in_load_order()
+    public void Queued_widgets_are_set_up_at_once_and_shown_one_at_a_time_in_load_order()
     {
         Boot();
         var first = UI.LoadWidget<UICombineBigNumber>("UI_CombineBigNumber", "Big128");
         var second = UI.LoadWidget<UICombineBigNumber>("UI_CombineBigNumber", "Big256");
-        var third = UI.LoadWidget<UICombineBigNumber>("UI_CombineBigNumber", "Big512");
+        var third = UI.LoadWidget<UILevelup>("UI_Levelup", "UI_Levelup5");
+        third.SetPlayerLevel(GameConfig.GetSingleton().GetLevelById(5)); // fills the PRINT card's text
         World.Frame();
         Assert.True(first.gameObject.activeSelf);
         Assert.False(second.gameObject.activeSelf);
@@ -522,6 +523,7 @@ public class UISystemRuleTests : GameTest
         World.Frame();
         Assert.Null(UI.getWidgetByKey<UICombineBigNumber>("Big128"));
         Assert.True(third.gameObject.activeSelf);
+        Assert.Equal("2", TextOf("UI_Levelup5/Plh_FuncCard/Plh_Card/UI_Card(Clone)/Plh_Card/CardPrint(Clone)/Txt_print"));
         NoExceptions();
     }
 }

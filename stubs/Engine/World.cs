@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: the scene's root objects, simulated time, the
-// messages Unity sends by name (Awake, Start, Update, OnGUI, OnDestroy, SendMessage), coroutines,
+// messages Unity sends by name (Awake, Start, Update, LateUpdate, OnGUI, OnDestroy, SendMessage), coroutines,
 // deferred Destroy and Instantiate as a deep copy. Exceptions are logged and the loop goes on.
 using System;
 using System.Collections;
@@ -73,7 +73,7 @@ namespace UnityEngine
                 foreach (var c in g.components.ToList()) Awaken(c);
         }
 
-        /// <summary>One frame: Start, Update, coroutines, engine components, OnGUI, then the end-of-frame destroys.</summary>
+        /// <summary>One frame: Start, Update, coroutines, engine components, LateUpdate, OnGUI, then the end-of-frame destroys.</summary>
         public static void Frame()
         {
             FrameCount++;
@@ -85,6 +85,7 @@ namespace UnityEngine
             foreach (var c in live) if (c.started && Runs(c)) Invoke(c, "Update");
             RunCoroutines();
             foreach (var c in live) if (Runs(c)) c.EngineUpdate(Time.deltaTime);
+            foreach (var c in live) if (c.started && Runs(c)) Invoke(c, "LateUpdate");
             foreach (var c in live) if (c.started && Runs(c)) Invoke(c, "OnGUI");
             GUI.pendingClick = null;
             EndOfFrame();
