@@ -135,9 +135,9 @@ public class GameUser : MonoBehaviourSingleton<GameUser> {
 	}
 
 	public bool IsLevelMax(){
-		// At max level when no level exists past this level's maxExp; for example, maxExp 500 asks
-		// for level data at 501.
-		return (GameConfig.GetSingleton().GetLevel((uint)(CurrentLevel.maxExp + 1)) == null);
+		// At max level when the level past this level's maxExp is this one (GetLevel falls back to
+		// the last level); for example, maxExp 500 asks for level data at 501.
+		return (GameConfig.GetSingleton().GetLevel((uint)(CurrentLevel.maxExp + 1)).level == CurrentLevel.level);
 	}
 
 	public float GetLevelProgress(){

@@ -378,6 +378,7 @@ public class UIBoard : IUIWidget
 			last = Cards.Last();
 			last.Number *= 2;
 			last.AfterCombine();
+			last.UpdateCard();
 			last.PlayAnim(UICard.TRIGGER_COMBINE);
 			last.ShowBg(false);
 			
@@ -805,7 +806,7 @@ public class UIBoard : IUIWidget
 		
 		card2.transform.SetParent(this.transform);
 		card2.transform.SetSiblingIndex(idx1);
-		Cards.Remove(card1);
+		Cards.RemoveAt(idx1);
 		Cards.Insert(idx1, card2);
 		
 		// merge

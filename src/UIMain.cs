@@ -372,6 +372,7 @@ public class UIMain : UI_MainBase
     private void InitWithInfo(GameInfo info)
     {
         CurrentGameInfo = Serializer.DeepClone(info);
+        CardPile = new System.Collections.Generic.List<int>(info.CardPile);
 
         for (int i = 0; i < Boards.Count; i++)
         {

@@ -152,6 +152,7 @@ public class MenuTests : GameTest
     {
         var game = Game(new[] { 16, 8 }, new[] { 4 });
         game.FuncCards.Add(Card(0, TYPE.BOMB));
+        game.CardPile.AddRange(new[] { 64, 4, 2, 16 });
         Play(game, Card(8), Card(32));
         DropOn(Deck, 0);
         DropOn(Deck, 1);
@@ -166,6 +167,9 @@ public class MenuTests : GameTest
         Assert.Equal(TYPE.BOMB, Find(FuncCard).GetComponent<UICard>().Type);
         Assert.Equal("80", TextOf("Txt_CurrentScore"));
         Assert.Equal(2, User.Current.DropCount);
+        DropOn(Deck, 2); // the next card comes from the saved pile
+        Assert.Equal(2, Find("Plh_Card0/UI_Card(Clone)").GetComponent<UICard>().Number);
+        Assert.Equal(new[] { 16 }, User.Current.CardPile);
         NoExceptions();
     }
 }

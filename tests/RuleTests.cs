@@ -116,7 +116,17 @@ public class BoardRuleTests : GameTest
         Wait(3);
 
         Assert.Equal(new[] { 4, 32 }, Numbers(board));
+        Assert.Equal("Card32(Clone)", board.Cards.Last().Child["Plh_Card"].transform.GetChild(0).name);
         Assert.False(board.IsCombining);
+    }
+
+    [Fact]
+    public void A_swap_within_one_column_exchanges_just_the_two_cards()
+    {
+        var board = Board(2, 8, 32, 128, 4);
+        board.SwapEventCard(board.Cards[3], board, board.Cards[0]);
+        Wait(4);
+        Assert.Equal(new[] { 128, 8, 32, 2, 4 }, Numbers(board));
     }
 
     [Fact]
@@ -251,6 +261,17 @@ public class GameUserRuleTests : GameTest
         Assert.Null(Widget<UILevelup>("UI_Levelup3"));
         World.Frame();
         NoExceptions();
+    }
+
+    [Fact]
+    public void The_last_level_is_the_top_and_reaching_it_reports_no_further_level()
+    {
+        Boot();
+        Assert.True(Player.AddExp(6999));
+        Assert.False(Player.IsLevelMax());
+        Assert.False(Player.AddExp(1));
+        Assert.Equal(10, Player.GetCurrentLevel().level);
+        Assert.True(Player.IsLevelMax());
     }
 
     [Fact]
