@@ -145,9 +145,8 @@ public class UIBoard : IUIWidget
 			Destroy(card.gameObject);
 			Cards.Remove(card);
 			
-			// A regular bomb keeps the bottom two cards and blows up everything above them. Max
-			// clamps the start index to zero, so a column of two or fewer cards is cleared
-			// completely.
+			// A regular bomb blows up the top two cards. Max clamps the start index to zero, so a
+			// column of two or fewer cards is cleared completely.
 			StartCoroutine(Fireworks(0, Mathf.Max(0, Cards.Count - 2), true));
 		}
 		else if (card.Type == UICard.TYPE.SUPER_BOMB)

@@ -71,16 +71,15 @@ public class MenuTests : GameTest
     }
 
     /// <summary>The named part of the skin list's item for the skin of this typeId (child 0 is the hidden template).</summary>
-    static GameObject SkinItem(int typeId, string part) =>
-        Find("Ctn_list").transform.GetChild(typeId).GetComponentsInChildren<Transform>().First(t => t.name == part).gameObject;
-
     [Fact]
     public void Skin_list_counts_unlocked_skins_shows_progress_and_unlocks_on_a_crossed_requirement()
     {
         Boot();
         Click("Btn_Skin");
+        Wait(1);
         Assert.Equal("1/4", TextOf("Txt_unlock"));
-        Host.Click(SkinItem(2, "Img_1"));
+        Assert.Equal(4, Enumerable.Range(1, 4).Select(i => Find("UI_itemSkin(Clone)#" + i).transform.position.y).Distinct().Count());
+        Click("Img_1#1"); // Ocean, the first locked one
         Assert.Equal("0/3", TextOf("UI_SkinInfo/Txt_unlock"));
         Assert.Equal(0f, Find("Img_jindutiao").GetComponent<Image>().fillAmount);
         Click("UI_SkinInfo/Btn_Close");
@@ -100,7 +99,7 @@ public class MenuTests : GameTest
         Boot("--debug");
         Click("Btn_Skin");
         Assert.Equal("4/4", TextOf("Txt_unlock"));
-        Host.Click(SkinItem(4, "Img_2"));
+        Click("Img_2#4");
         Assert.Equal("Night", MonoBehaviourSingleton<UISystem>.GetSingleton().UITheme);
         Restart();
         Assert.Equal(4, User.Skin);

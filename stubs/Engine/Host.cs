@@ -17,17 +17,20 @@ namespace UnityEngine
         static GameObject pressed;
         static Vector3 pressPosition;
 
-        /// <summary>The active object with this name, or whose path ends with these names (a/b/c); the topmost when several.</summary>
+        /// <summary>The active object with this name, or whose path ends with these names (a/b/c); the topmost when
+        /// several, or the Nth in screen order for PATH#N.</summary>
         public static GameObject Find(string path)
         {
-            var names = path.Split('/');
-            return World.ActiveObjects().LastOrDefault(g =>
+            var parts = path.Split('#');
+            var names = parts[0].Split('/');
+            var found = World.ActiveObjects().Where(g =>
             {
                 var t = g.transform;
                 for (int i = names.Length - 1; i >= 0; i--, t = t.parent)
                     if (t is null || t.gameObject.name != names[i]) return false;
                 return true;
-            });
+            }).ToList();
+            return parts.Length > 1 ? found.ElementAtOrDefault(int.Parse(parts[1]) - 1) : found.LastOrDefault();
         }
 
         static List<T> Handlers<T>(GameObject target)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UI, event and EventSystems parts: Text, Image, Button, Outline,
-// Dropdown, ILayoutElement, UnityEvent, and the pointer handler interfaces the host's input
+// VerticalLayoutGroup, Dropdown, ILayoutElement, UnityEvent, and the pointer handler interfaces the host's input
 // reaches (a Button is a click handler).
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -69,6 +69,19 @@ namespace UnityEngine.UI
     }
 
     public class Outline : Behaviour { }
+
+    /// <summary>Stands the active children one under another, spacing apart (elements have no height here).</summary>
+    public class VerticalLayoutGroup : Behaviour
+    {
+        [SerializeField] float m_Spacing;
+        public float spacing { get => m_Spacing; set => m_Spacing = value; }
+        internal override void EngineUpdate(float deltaTime)
+        {
+            float y = 0;
+            foreach (var child in transform.children)
+                if (child.gameObject.activeSelf) { child.localPosition = new Vector3(child.localPosition.x, y); y -= spacing; }
+        }
+    }
 
     public struct SpriteState
     {
