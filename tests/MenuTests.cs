@@ -70,7 +70,6 @@ public class MenuTests : GameTest
         NoExceptions();
     }
 
-    /// <summary>The named part of the skin list's item for the skin of this typeId (child 0 is the hidden template).</summary>
     [Fact]
     public void Skin_list_counts_unlocked_skins_shows_progress_and_unlocks_on_a_crossed_requirement()
     {
