@@ -107,8 +107,8 @@ public class GameUser : MonoBehaviourSingleton<GameUser> {
 	GameConfigPlayerLevel CurrentLevel;
 
 	/// <summary>
-	/// Returns true only when the player levels up and has not reached the top level. Assumes
-	/// CurrentLevel is already set, e.g. by Init.
+	/// Returns true when the player levels up, the top level included. Assumes CurrentLevel is
+	/// already set, e.g. by Init.
 	/// </summary>
 	public bool AddExp(int exp){
 		
@@ -128,7 +128,7 @@ public class GameUser : MonoBehaviourSingleton<GameUser> {
 
 			UpdateSkinRequire();
 
-			return !IsLevelMax();
+			return true;
 		}else{
 			return false;
 		}

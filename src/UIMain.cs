@@ -620,8 +620,11 @@ public class UIMain : UI_MainBase
         if (CurrentTutorialStep == 0) {
             if (MonoBehaviourSingleton<GameUser>.GetSingleton().AddExp(score * CurrentGameInfo.ScoreTimes)) {
                 CurrentLevel = MonoBehaviourSingleton<GameUser>.GetSingleton().GetCurrentLevel();
-                SetText(Txt_CurrentLevel, CurrentLevel.level.ToString());
-                SetText(Txt_NextLevel, (CurrentLevel.level + 1).ToString());
+                // At the top level the labels keep showing the previous level and the top one.
+                if (!MonoBehaviourSingleton<GameUser>.GetSingleton().IsLevelMax()) {
+                    SetText(Txt_CurrentLevel, CurrentLevel.level.ToString());
+                    SetText(Txt_NextLevel, (CurrentLevel.level + 1).ToString());
+                }
                 // After a level-up the multiplier is rebuilt from the new level, and the +4 bonus
                 // is kept if bonus turns remain.
                 CurrentGameInfo.ScoreTimes = CurrentLevel.scoreMultiple + (CurrentGameInfo.BonusTurnCount > 0 ? 4 : 0);

@@ -264,14 +264,18 @@ public class GameUserRuleTests : GameTest
     }
 
     [Fact]
-    public void The_last_level_is_the_top_and_reaching_it_reports_no_further_level()
+    public void Reaching_the_top_level_in_a_game_raises_the_multiplier_and_the_bar_keeps_the_last_two_levels()
     {
-        Boot();
-        Assert.True(Player.AddExp(6999));
+        BootWithExp(6990);
+        Play(Game(new[] { 8 }), Card(8));
         Assert.False(Player.IsLevelMax());
-        Assert.False(Player.AddExp(1));
+        DropOn(Deck, 0); // 16 points pass 7000
         Assert.Equal(10, Player.GetCurrentLevel().level);
         Assert.True(Player.IsLevelMax());
+        Assert.Equal("x6", TextOf("Txt_ScoreTimes"));
+        Assert.Equal(6, User.Current.ScoreTimes);
+        Assert.Equal("9", TextOf("Txt_CurrentLevel"));
+        Assert.Equal("10", TextOf("Txt_NextLevel"));
     }
 
     [Fact]
