@@ -54,10 +54,10 @@ class AStarPathfinding : IPathfinding
         }
 
         // The path runs from destination back towards origin and leaves out the origin itself;
-        // origin equal to destination fails at the lookup of default(T).
+        // origin equal to destination gives just that node.
         path.Add(destinationNode);
         T currentNode = destinationNode;
-        while (!visited[currentNode].Equals(originNode))
+        while (!currentNode.Equals(originNode) && !visited[currentNode].Equals(originNode))
         {
             path.Add(visited[currentNode]);
             currentNode = visited[currentNode];

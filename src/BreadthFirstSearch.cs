@@ -41,10 +41,11 @@ class BreadthFirstSearch : IPathfinding
             return path;
         }
 
-        // Built backwards from destination, and the origin is left out of the list.
+        // Built backwards from destination, and the origin is left out of the list; origin equal to
+        // destination gives just that node.
         path.Add(destinationNode);
         T currentNode = destinationNode;
-        while (!visited[currentNode].Equals(originNode))
+        while (!currentNode.Equals(originNode) && !visited[currentNode].Equals(originNode))
         {
             path.Add(visited[currentNode]);
             currentNode = visited[currentNode];

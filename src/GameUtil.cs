@@ -118,6 +118,10 @@ public static class GameUtil
         byte[] buffer = new byte[2000];
         int len;
         int readLength = 2000;
+        if (totalLength == 0)
+        {
+            totalLength = -1;
+        }
         if (totalLength > 0)
         {
             readLength = totalLength > readLength ? readLength : totalLength;
@@ -162,9 +166,9 @@ public static class GameUtil
         MemoryStream compressedStream = new MemoryStream(bytes);
         MemoryStream memoryStream = new MemoryStream();
         ZOutputStream outZStream = new ZOutputStream(memoryStream);
-        GameUtil.CopyStream(compressedStream, outZStream);
         try
         {
+            GameUtil.CopyStream(compressedStream, outZStream);
             memoryStream.Position = 0;
             client = Serializer.Deserialize<T>(memoryStream);
         }

@@ -79,11 +79,11 @@ public class PList : Dictionary<string,object>
 	public static string praseXMLValue(string value)
 	{
 		value = value.Replace("&#39;", "'"); 
-		value = value.Replace("&amp;", "&"); 
 		value = value.Replace("&quot;", "\"");
 		value = value.Replace("&apos;", "'"); 
 		value = value.Replace("&lt;", "<");	
 		value = value.Replace("&gt;", ">");
+		value = value.Replace("&amp;", "&"); 
 		value = value.Replace("<R>", "<r>");	
 		value = value.Replace("<r>", "\n");
 		value = value.Replace("  ", " ");	

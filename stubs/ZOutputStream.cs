@@ -19,8 +19,9 @@ namespace zlib
         {
             if (pending.Length == 0) return;
             pending.Position = 0;
-            using (var inflater = new ZLibStream(pending, CompressionMode.Decompress, true)) inflater.CopyTo(output);
-            pending.SetLength(0);
+            // What was written is consumed, inflated or not, so a failed inflate is not retried on Close.
+            try { using (var inflater = new ZLibStream(pending, CompressionMode.Decompress, true)) inflater.CopyTo(output); }
+            finally { pending.SetLength(0); }
             output.Flush();
         }
 

@@ -130,6 +130,22 @@ public class BoardRuleTests : GameTest
     }
 
     [Fact]
+    public void A_swap_between_two_columns_keeps_both_from_taking_cards_until_it_ends()
+    {
+        var board = Board(2, 8);
+        var other = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIBoard>("UI_Board", board.transform.parent);
+        other.AddCard(Card(other, 32), false);
+        board.SwapEventCard(board.Cards[0], other, other.Cards[0]);
+        Wait(1.2f);
+        Assert.False(other.CanAdd(Card(other, 4)));
+        Assert.False(board.CanAdd(Card(board, 4)));
+        Wait(3);
+        Assert.Equal(new[] { 32, 8 }, Numbers(board));
+        Assert.Equal(new[] { 2 }, Numbers(other));
+        Assert.True(other.CanAdd(Card(other, 4)));
+    }
+
+    [Fact]
     public void Frozen_cards_never_combine()
     {
         var board = Board(8);
@@ -179,7 +195,7 @@ public class GameUtilTests
     }
 
     [Fact]
-    public void Decompress_inflates_zlib_data_into_utf8_text()
+    public void Decompress_inflates_zlib_data_into_utf8_text_and_a_zero_length_copies_to_the_end()
     {
         var random = new System.Random(7);
         string text = string.Concat(Enumerable.Range(0, 9000).Select(i => "aü–z 9"[random.Next(6)]));
@@ -192,6 +208,10 @@ public class GameUtilTests
 
         Assert.True(packed.Length > 2000);
         Assert.Equal(text, GameUtil.Decompress(packed.ToArray()));
+
+        var copy = new MemoryStream();
+        GameUtil.CopyStream(new MemoryStream(packed.ToArray()), copy, 0);
+        Assert.Equal(packed.ToArray(), copy.ToArray());
     }
 }
 
@@ -472,6 +492,7 @@ public class PathfindingTests
         Assert.Equal("CB", Path(astar, A, C));
         Assert.Equal("B", Path(astar, A, B));
         Assert.Equal("", Path(astar, A, E));
+        Assert.Equal("A", Path(astar, A, A));
     }
 
     [Fact]
@@ -481,6 +502,7 @@ public class PathfindingTests
         Assert.Equal("D", Path(bfs, A, D));
         Assert.Equal("DA", Path(bfs, E, D));
         Assert.Equal("", Path(bfs, D, A));
+        Assert.Equal("A", Path(bfs, A, A));
     }
 
     [Fact]
