@@ -42,8 +42,8 @@ public class DailyTaskMgr : MonoBehaviourSingleton<DailyTaskMgr>
         {
             System.Random rnd = new System.Random();
             List<int> cardTypes = MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.UnlockedCards;
-            // Each pass sends one random unlocked type as an event and stores a second, separate
-            // draw in FuncCards. With UnlockedCards empty, Next(0) returns 0 and indexing throws.
+            // Each pass sends one random unlocked type as an event and stores that same type in
+            // FuncCards. With UnlockedCards empty, Next(0) returns 0 and indexing throws.
             for (int i = 0; i < task.rewardCount; i++)
             {
                 CmdEvent.AddFuncCardArgs args = new CmdEvent.AddFuncCardArgs();
@@ -51,7 +51,7 @@ public class DailyTaskMgr : MonoBehaviourSingleton<DailyTaskMgr>
 
                 
                 ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(GameEngine.CMD_Randon_Result, args));
-                int type = cardTypes[rnd.Next(cardTypes.Count)];
+                int type = (int)args.Type;
                 int number = UICard.GetFuncCardNumber((UICard.TYPE)type);
                 MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.FuncCards.Add(new UserInfo.CardInfo()
                 {

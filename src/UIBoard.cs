@@ -444,6 +444,7 @@ public class UIBoard : IUIWidget
 		ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent((int)EVENT.COMBINE_CARD_END, (ComboCount > 1) ? new CmdEvent.CombineCardArgs() { Card = last } : null));
 		if (genLuckyBox)
 		{
+			CheckLuckyBox();
 			MonoBehaviourSingleton<DailyTaskMgr>.GetSingleton().UpdateTask(renrivel.GameConfigDailyTask.TASKTYPE.COMBO, 1, ComboCount - 1);
 			MonoBehaviourSingleton<DailyTaskMgr>.GetSingleton().UpdateTask(renrivel.GameConfigDailyTask.TASKTYPE.TOTAL_COMBO, 1, ComboCount - 1);
 		}
@@ -669,7 +670,7 @@ public class UIBoard : IUIWidget
 		{
 			// This is the transient state where one card past capacity is waiting to merge. That
 			// card is checked against the two cards below it.
-			return !Cards.Last().TryCombine(Cards[MAX_CARD_COUNT - 2], Cards[MAX_CARD_COUNT - 3]);
+			return !Cards.Last().TryCombine(Cards[MAX_CARD_COUNT - 1], Cards[MAX_CARD_COUNT - 2]);
 		}
 		
 		Debug.LogError("UIBOard.IsFull: Cards.Count Err: " + Cards.Count);
@@ -763,9 +764,9 @@ public class UIBoard : IUIWidget
 	internal IEnumerator SwapEventCard2(UICard card1, UIBoard board2, UICard card2)
 	{
 		IsInAction = true;
-		// Both boards are re-added below, and IsInAction stays set on this board for the whole
-		// swap.
-		board2.IsInAction = false;
+		// Both boards are re-added below, and IsInAction stays set on both for the whole swap, so
+		// neither takes a dropped card meanwhile.
+		board2.IsInAction = true;
 		
 		card1.Show("Img_Number", true);
 		card2.Show("Img_Number", true);

@@ -72,7 +72,10 @@ public class UICardInfo : UI_CardInfoBase {
         SetText(Txt_content, "Card_" + UICard.NAMES[type] + "_Tips");
         Card.Type = (UICard.TYPE)Cards[CurrentIndex].Type;
         Card.Number = Cards[CurrentIndex].Number;
+        Card.SubNumber = Cards[CurrentIndex].SubNumber;
+        Card.FrozenTurn = Cards[CurrentIndex].FrozenTurn;
         Card.UpdateCard();
+        Card.Show("Img_Frozen", Card.FrozenTurn > 0);
     }
 
     void Update() {

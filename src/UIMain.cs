@@ -498,7 +498,7 @@ public class UIMain : UI_MainBase
         // Tutorial
         if (CurrentTutorialStep > 0)
         {
-            PlayerPrefs.SetInt("ShowedTutorial", 1);
+            PlayerPrefs.SetInt("FinishTutorial", 1);
             MonoBehaviourSingleton<UISystem>.GetSingleton().BoxYesNo("Guide_Complete", "Restart_OK_Button", "", (bool bFlag, object argsObject) =>
             {
                 CloseSelf();
@@ -952,7 +952,7 @@ public class UIMain : UI_MainBase
     }
 
     /// <summary>
-    /// Clears the boards with fireworks before saving and refilling the refresh and undo counts.
+    /// Clears the boards with fireworks before refilling the refresh and undo counts and saving.
     /// IsGameOver blocks input for the whole animation.
     /// </summary>
     private IEnumerator ReliveAnim()
@@ -970,9 +970,9 @@ public class UIMain : UI_MainBase
             yield return null;
         }
 
-        MonoBehaviourSingleton<GameUser>.GetSingleton().SetCurrentInfo(GetInfo());
         SetRefresh(DEFAULT_REFRESH_COUNT);
         SetUndo(1);
+        MonoBehaviourSingleton<GameUser>.GetSingleton().SetCurrentInfo(GetInfo());
         IsGameOver = false;
     }
 
@@ -1260,6 +1260,7 @@ public class UIMain : UI_MainBase
         if (CardPile.Count > 0)
         {
             RefreshQueue(CardPile[0]);
+            CardPile.RemoveAt(0);
         }
         else
         {

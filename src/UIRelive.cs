@@ -39,7 +39,9 @@ public class UIRelive : UI_ReliveBase
         else
         {
             // Without the purchase, this screen is not closed here. Only the event from the ad
-            // callback moves the game on.
+            // callback moves the game on; the Animator is stopped so its finish event cannot
+            // restart a second time.
+            GetComponent<Animator>().enabled = false;
             MonoBehaviourSingleton<UPSDKMgr>.GetSingleton().ShowInterstitialAd(string.Empty, string.Empty, delegate()
         {
             ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent((int)GameUtil.ENUM_EVENT.NEWGAME_CONTINUE));

@@ -66,6 +66,8 @@ public class UISelectCard : UI_SelectCardBase
     }
     private void OnRight()
     {
+        // An empty right slot (a single unlocked card) offers nothing to choose.
+        if (RightCard == UICard.TYPE.ORIGIN) return;
         Show(Img_Card_01_xz, false);
         Show(Img_Card_02_xz, true);
         Current = RightCard;

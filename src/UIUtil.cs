@@ -88,9 +88,9 @@ public class UIUtil
                     UnityEngine.Sprite s = NBAssetBundleManager.GetSingleton().LoadAsset<UnityEngine.Sprite>(UISystem.GetSingleton().UITheme, button.spriteState.pressedSprite.name) as UnityEngine.Sprite;
                     if (s != null)
                     {
-                        // A new SpriteState is built, so only the pressed sprite is carried over
-                        // and any highlighted or disabled sprites are cleared.
-                        var spriteState = new UnityEngine.UI.SpriteState();
+                        // Only the pressed sprite is swapped; the highlighted and disabled sprites
+                        // are kept.
+                        var spriteState = button.spriteState;
                         spriteState.pressedSprite = s;
                         button.spriteState = spriteState;
                     }

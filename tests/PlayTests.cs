@@ -94,6 +94,7 @@ public class PlayTests : GameTest
         var game = Game();
         game.HasReturned = true;
         game.NextReturnCard = 0;
+        game.CardPile.Add(16);
         Play(game, Card(8), Card(4));
         Assert.True(Find("Img_video").activeSelf);
         Drag(Deck, Find("Img_CardPile").transform.position);
@@ -104,6 +105,8 @@ public class PlayTests : GameTest
         Drag(Deck, Find("Img_CardPile").transform.position);
         Wait(1);
         Assert.Equal(4, Find(Deck).GetComponent<UICard>().Number);
+        Assert.Equal(16, Find("Plh_Card0/UI_Card(Clone)").GetComponent<UICard>().Number);
+        Assert.Empty(User.Current.CardPile);
         Assert.True(User.Current.HasReturned);
         Assert.Equal("0", TextOf("Txt_cardPile"));
 

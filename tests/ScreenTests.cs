@@ -9,9 +9,13 @@ using static UICard;
 /// <summary>Jobs 9 to 18: lucky box, daily reward, events, level up, game over, pause, skins, card info, big numbers, resume.</summary>
 public class ScreenTests : GameTest
 {
-    [Fact]
-    public void Lucky_box_after_the_configured_drops_gives_the_chosen_card()
+    [Theory]
+    [InlineData(2)]
+    [InlineData(1)]
+    public void Lucky_box_after_the_configured_drops_gives_the_chosen_card(int unlocked)
     {
+        Boot();
+        User.UnlockedCards.RemoveRange(unlocked, User.UnlockedCards.Count - unlocked);
         var game = Game();
         game.NextLuckyboxCard = 0;
         Play(game, Card(8));
@@ -23,7 +27,8 @@ public class ScreenTests : GameTest
         Wait(2);
         Assert.Null(Widget<IUIWidget>("UI_Openbox"));
         Click("UI_SelectCard/Plh_Card_02");
-        var chosen = Find("UI_SelectCard/Plh_Card_02/UI_Card(Clone)").GetComponent<UICard>().Type;
+        // With one unlocked card the right slot is empty and the left card stays chosen.
+        var chosen = Find("UI_SelectCard/Plh_Card_0" + unlocked + "/UI_Card(Clone)").GetComponent<UICard>().Type;
         Click("Btn_receive");
         Wait(1);
         Assert.Equal(chosen, Find(FuncCard).GetComponent<UICard>().Type);
