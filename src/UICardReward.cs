@@ -92,7 +92,7 @@ public class UICardReward : UI_CardRewardBase {
         CmdEvent.AddFuncCardArgs args = new CmdEvent.AddFuncCardArgs() {
             Type = Type
         };
-        ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(-45000, args));
+        ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(GameEngine.CMD_Randon_Result, args));
         IsRolling = false;
         Show(Img_video, true);
         Show(Btn_Close, true);

@@ -48,7 +48,7 @@ public class UIGameOver : UI_GameOverBase {
         } else if (GameCount == 10) {
             EventUtil.CheckEvent("EVENT_TOKEN_E", "Game_Count_10");
         }
-        SubscribeEvent(-57000, SwitchSkin);
+        SubscribeEvent((int)GameUtil.ENUM_EVENT.EVENT_UI_SKIN, SwitchSkin);
     }
 
     private bool SwitchSkin(IEvent evt) {
@@ -97,7 +97,7 @@ public class UIGameOver : UI_GameOverBase {
         args.title = MonoBehaviourSingleton<Lang>.GetSingleton().GetText("Share_text", Application.productName);
         args.image = screenShotPath;
 
-        ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(-51000, args));
+        ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(CmdEvent.CMD_Share_Game, args));
     }
 
     void Update() {

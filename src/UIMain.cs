@@ -157,7 +157,7 @@ public class UIMain : UI_MainBase
         SetText(Txt_HighestScore, GameUtil.GetScoreString(MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.highestScore));
         SetText(Txt_CurrentScore, GameUtil.GetScoreString(ShowingScore));
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < Plh_BoardCOUNT; i++)
         {
             UIBoard board = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIBoard>("UI_Board", Child[Plh_BoardPREFIX + i].transform, true);
             Boards.Add(board);
@@ -267,24 +267,24 @@ public class UIMain : UI_MainBase
             Child[Img_LevelProgress].transform.localScale = new Vector3(MonoBehaviourSingleton<GameUser>.GetSingleton().GetLevelProgress(), 1.0f);
         }
 
-        SubscribeEvent(-42000, UpdateScore);
-        SubscribeEvent(-42001, UpdateInfo);
+        SubscribeEvent((int)EVENT.UPDATE_SCORE, UpdateScore);
+        SubscribeEvent((int)EVENT.BOARD_REORDER, UpdateInfo);
         SubscribeEvent(-43000, ResetRefresh);
         SubscribeEvent(-43100, OnResetUndo);
         SubscribeEvent(-43200, OnAddPile);
         SubscribeEvent(-43400, OnNumberUp);
         SubscribeEvent(-43500, OnScoreBonus);
         SubscribeEvent(-43300, OnReturnPile);
-        SubscribeEvent(-44000, FinishCombine);
-        SubscribeEvent(-45000, OnAddFuncCard);
-        SubscribeEvent(-46000, Relive);
+        SubscribeEvent((int)EVENT.COMBINE_CARD_END, FinishCombine);
+        SubscribeEvent((int)GameUtil.ENUM_EVENT.NEWGAME_GET_FUNCARD, OnAddFuncCard);
+        SubscribeEvent((int)GameUtil.ENUM_EVENT.BLOCKLOGIC_RELIVE, Relive);
         SubscribeEvent(-42200, WatchLuckyVideo);
-        SubscribeEvent(-42300, Combine2048);
+        SubscribeEvent((int)GameUtil.ENUM_EVENT.BLOCKLOGIC_REMOVE, Combine2048);
         SubscribeEvent(-47000, RewardAdReady);
-        SubscribeEvent(-48000, TryGenLuckyBox);
-        SubscribeEvent(-42400, CombineCard);
+        SubscribeEvent((int)EVENT.GEN_LUCKYBOX, TryGenLuckyBox);
+        SubscribeEvent((int)EVENT.COMBINE_CARD, CombineCard);
         SubscribeEvent(-56000, UpdateExp);
-        SubscribeEvent(-57000, SwitchSkin);
+        SubscribeEvent((int)GameUtil.ENUM_EVENT.EVENT_UI_SKIN, SwitchSkin);
         SubscribeEvent(CmdEvent.CMD_Event_Card, OnEventCard);
     }
 
@@ -486,7 +486,7 @@ public class UIMain : UI_MainBase
             }
         }
         CmdEvent.AddFuncCardArgs args = new CmdEvent.AddFuncCardArgs() { Type = cardType };
-        OnAddFuncCard(new IEvent(-45000, args));
+        OnAddFuncCard(new IEvent((int)GameUtil.ENUM_EVENT.NEWGAME_GET_FUNCARD, args));
     }
 
     /// <summary>
@@ -1105,7 +1105,7 @@ public class UIMain : UI_MainBase
             // NextLuckyboxCard is reached.
             if (CurrentGameInfo.DropCount > CurrentGameInfo.NextLuckyboxCard)
             {
-                TryGenLuckyBox(new IEvent(-48000, new CmdEvent.GenLuckyBoxArgs() { Card = card }));
+                TryGenLuckyBox(new IEvent((int)EVENT.GEN_LUCKYBOX, new CmdEvent.GenLuckyBoxArgs() { Card = card }));
             }
             Boards.ForEach((UIBoard b) =>
             {
@@ -1920,7 +1920,7 @@ public class UIMain : UI_MainBase
         }
         MonoBehaviourSingleton<UISoundHandler>.GetSingleton().playSound("UIAudios/refresh");
         SetRefresh(CurrentGameInfo.RefreshCount - 1);
-        List<int> list = new List<int>(new int[] { 2, 4, 8, 16, 32, 64 });
+        List<int> list = new List<int>(REFRESH_CARD_NUMBERS);
         while (Queue.Count > 0)
         {
             list.Remove(Queue.Peek().Number);
