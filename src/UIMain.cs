@@ -519,19 +519,19 @@ public class UIMain : UI_MainBase
         SetText(Txt_yinji, count.ToString());
 
         if (count == 1) {
-            EventUtil.CheckEvent("ulhtee", "2048_Finish_1");
+            EventUtil.CheckEvent(EventUtil.Finish_2048_1, "2048_Finish_1");
 
             var ar = new CmdEvent.GetAchvArgs() { AchvName = "ACHIEVEMENT_ID_2048_1", Progress = 100 };
             ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(-50000, ar));
         }
         else if (count == 3) {
-            EventUtil.CheckEvent("behlik", "2048_Finish_3");
+            EventUtil.CheckEvent(EventUtil.Finish_2048_3, "2048_Finish_3");
 
             var ar = new CmdEvent.GetAchvArgs() { AchvName = "ACHIEVEMENT_ID_2048_3", Progress = 100 };
             ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(-50000, ar));
         }
         else if (count == 5) {
-            EventUtil.CheckEvent("m0y1ww", "2048_Finish_5");
+            EventUtil.CheckEvent(EventUtil.Finish_2048_5, "2048_Finish_5");
 
             var ar = new CmdEvent.GetAchvArgs() { AchvName = "ACHIEVEMENT_ID_2048_5", Progress = 100 };
             ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(-50000, ar));
@@ -1086,7 +1086,7 @@ public class UIMain : UI_MainBase
             if (CurrentTutorialStep == 0) {
                 EventUtil.CheckEvent(UICard.NAMES[(int)card.Type] + "_Use");
                 if (card.Type == UICard.TYPE.DUPLICATE) {
-                    EventUtil.CheckEvent("k57mm3", "Super_Use");
+                    EventUtil.CheckEvent(EventUtil.Super_Use, "Super_Use");
                 }
             }
 
@@ -1911,7 +1911,7 @@ public class UIMain : UI_MainBase
                 return;
             }
             MonoBehaviourSingleton<UPSDKMgr>.GetSingleton().showRewardAd("refresh", "c56klc", "Refresh_Click", () => {
-                EventUtil.CheckEvent("ognshr", "Refresh_Check");
+                EventUtil.CheckEvent(EventUtil.Refresh_Check, "Refresh_Check");
 
                 MonoBehaviourSingleton<UISoundHandler>.GetSingleton().playSound("UIAudios/re-refresh");
                 SetRefresh(1);
@@ -1943,7 +1943,7 @@ public class UIMain : UI_MainBase
                 return;
             }
             MonoBehaviourSingleton<UPSDKMgr>.GetSingleton().showRewardAd("Withdraw", "j3vcdu", "Withdrew_Click", () => {
-                EventUtil.CheckEvent("3aqcc0", "Withdrew_Check");
+                EventUtil.CheckEvent(EventUtil.Withdrew_Check, "Withdrew_Check");
                 
                 Undo();
             });
@@ -2001,7 +2001,7 @@ public class UIMain : UI_MainBase
         }
         else
         {
-            EventUtil.CheckEvent("9xyaqc", "Gift_Check");
+            EventUtil.CheckEvent(EventUtil.Gift_Check, "Gift_Check");
             MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UILuckyBox>("UI_Luckybox", string.Empty);
         }
     }
