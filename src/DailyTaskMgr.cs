@@ -51,12 +51,11 @@ public class DailyTaskMgr : MonoBehaviourSingleton<DailyTaskMgr>
 
                 
                 ScriptableSingleton<GameEngine>.GetSingleton().SendEvent(new IEvent(GameEngine.CMD_Randon_Result, args));
-                int type = (int)args.Type;
-                int number = UICard.GetFuncCardNumber((UICard.TYPE)type);
+                int number = UICard.GetFuncCardNumber(args.Type);
                 MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.FuncCards.Add(new UserInfo.CardInfo()
                 {
                     Number = number,
-                    Type = type
+                    Type = (int)args.Type
                 });
             }
         }

@@ -25,7 +25,7 @@ public class Lang : MonoBehaviourSingleton<Lang> {
 		}else{
 			var dict = texts[key] as PList;
 
-			string text = key as string;
+			string text = key;
 			if(dict.ContainsKey(CurrentLang)){
 				text = dict[CurrentLang] as string;
 			}else if(dict.ContainsKey("ENGLISH")){

@@ -159,8 +159,7 @@ public class UIBoard : IUIWidget
 		else if (card.Type == UICard.TYPE.RETURN)
 		{
 			// 取消当前操作
-			UICard tmp = Cards.Last();
-			Cards.Remove(tmp);
+			Cards.Remove(Cards.Last());
 			
 			if (Cards.Count == 0)
 			{

@@ -290,7 +290,7 @@ public class UIMain : UI_MainBase
 
     private bool OnEventCard(IEvent evt)
     {
-        var args = (evt.Args as CmdEvent.EventCardArgs);
+        var args = evt.Args as CmdEvent.EventCardArgs;
 
         switch (args.Type)
         {
@@ -804,11 +804,11 @@ public class UIMain : UI_MainBase
         yield return new WaitForSeconds(0.5f);
         iTween.MoveTo(originCard.gameObject, Child[Plh_Card1].transform.position, 0.5f);
         yield return new WaitForSeconds(0.5f);
-        IEnumerator enumer = Queue.GetEnumerator();
+        IEnumerator<UICard> enumer = Queue.GetEnumerator();
         enumer.MoveNext();
-        UICard card1 = enumer.Current as UICard;
+        UICard card1 = enumer.Current;
         enumer.MoveNext();
-        UICard card2 = enumer.Current as UICard;
+        UICard card2 = enumer.Current;
         card2.Clone(card1);
         card2.UpdateCard();
         card1.Clone(originCard);
@@ -1784,8 +1784,8 @@ public class UIMain : UI_MainBase
         int stepCount = CurrentGameInfo.CardCount / SMALL_NUMBERS_STEP;
         // Mathf.MoveTowards never overshoots the end weight, so after enough cards the weights
         // stay fixed at their end values.
-        groupWeight[0] = (int)Mathf.MoveTowards((float)GROUP_WEIGHT[0], GROUP_END_WEIGHT[0], (float)(stepCount * GROUP_STEP[0]));
-        groupWeight[1] = (int)Mathf.MoveTowards((float)GROUP_WEIGHT[1], GROUP_END_WEIGHT[1], (float)(stepCount * GROUP_STEP[1]));
+        groupWeight[0] = (int)Mathf.MoveTowards(GROUP_WEIGHT[0], GROUP_END_WEIGHT[0], stepCount * GROUP_STEP[0]);
+        groupWeight[1] = (int)Mathf.MoveTowards(GROUP_WEIGHT[1], GROUP_END_WEIGHT[1], stepCount * GROUP_STEP[1]);
 
         // r is consumed group by group. A value below groupWeight[0] picks group 0. Otherwise
         // groupWeight[0] is subtracted and the same test is made against group 1. If neither

@@ -17,7 +17,7 @@ public class UISkin : UI_SkinBase
         {
             // One item is cloned per skin from the template child, which is then hidden so it does
             // not show as an extra entry.
-            UISkinItem skin = ((GameObject)Object.Instantiate(prefab, Child[Ctn_list].transform)).AddComponent<UISkinItem>();
+            UISkinItem skin = Object.Instantiate(prefab, Child[Ctn_list].transform).AddComponent<UISkinItem>();
             skin.SetInfo(item);
             if (skin.IsUnlocked)
             {

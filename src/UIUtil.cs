@@ -70,7 +70,7 @@ public class UIUtil
             {
                 // A theme bundle swaps a sprite by name; if it holds no sprite of that name, the
                 // default one stays.
-                UnityEngine.Sprite s = NBAssetBundleManager.GetSingleton().LoadAsset<UnityEngine.Sprite>(UISystem.GetSingleton().UITheme, image.sprite.name) as UnityEngine.Sprite;
+                UnityEngine.Sprite s = NBAssetBundleManager.GetSingleton().LoadAsset<UnityEngine.Sprite>(UISystem.GetSingleton().UITheme, image.sprite.name);
                 if (s != null)
                 {
                     image.sprite = s;
@@ -85,7 +85,7 @@ public class UIUtil
             {
                 if (button.spriteState.pressedSprite != null)
                 {
-                    UnityEngine.Sprite s = NBAssetBundleManager.GetSingleton().LoadAsset<UnityEngine.Sprite>(UISystem.GetSingleton().UITheme, button.spriteState.pressedSprite.name) as UnityEngine.Sprite;
+                    UnityEngine.Sprite s = NBAssetBundleManager.GetSingleton().LoadAsset<UnityEngine.Sprite>(UISystem.GetSingleton().UITheme, button.spriteState.pressedSprite.name);
                     if (s != null)
                     {
                         // Only the pressed sprite is swapped; the highlighted and disabled sprites
@@ -105,7 +105,7 @@ public class UIUtil
             {
                 // Renderer materials are read back as runtime copies named with " (Instance)", so
                 // that suffix is stripped before the lookup by name.
-                UnityEngine.Material m = NBAssetBundleManager.GetSingleton().LoadAsset<UnityEngine.Material>(UISystem.GetSingleton().UITheme, particle.material.name.Replace(" (Instance)", string.Empty)) as UnityEngine.Material;
+                UnityEngine.Material m = NBAssetBundleManager.GetSingleton().LoadAsset<UnityEngine.Material>(UISystem.GetSingleton().UITheme, particle.material.name.Replace(" (Instance)", string.Empty));
                 if (m != null)
                 {
                     particle.material = m;
