@@ -4,13 +4,13 @@ using UnityEngine;
 
 public class GameConfig : MonoBehaviourSingleton<GameConfig> 
 {
-    public renrivel.GameConfigAll ConfigAll { get; set; }
+    public GameConfigAll ConfigAll { get; set; }
 
 	public void Init()
 	{
 		TextAsset from = NBAssetBundleManager.GetSingleton().LoadAsset<TextAsset>("Data/GameConfig");
         // The asset is unloaded after decoding; only ConfigAll keeps the data.
-        ConfigAll = GameUtil.DeserializeFromZip<renrivel.GameConfigAll>(from.bytes);
+        ConfigAll = GameUtil.DeserializeFromZip<GameConfigAll>(from.bytes);
 	    Resources.UnloadAsset(from);
 	}
 

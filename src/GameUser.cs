@@ -239,7 +239,7 @@ public class GameUser : MonoBehaviourSingleton<GameUser> {
 		UserInfo.NextRewardTime = NetTime + (int)Time.realtimeSinceStartup + REWARD_TIME;
 		NextRewardTime = Time.realtimeSinceStartup + REWARD_TIME;
 
-		var card = new jalvotia.UserInfo.CardInfo(){Type = 3};
+		var card = new UserInfo.CardInfo(){Type = 3};
 		UserInfo.FuncCards.Add(card);
 		if(UserInfo.Current != null) UserInfo.Current.FuncCards.Add(card);
 

@@ -24,8 +24,8 @@ public class UIDailyTask : UI_DailyTaskBase {
         Show(Txt_finish, user.IsFinishDailyTask);
 
         if (user.IsFinishDailyTask) {
-            GetChildComponent<UnityEngine.UI.Text>(Txt_content).color =
-            GetChildComponent<UnityEngine.UI.Text>(Txt_reward).color;
+            GetChildComponent<Text>(Txt_content).color =
+            GetChildComponent<Text>(Txt_reward).color;
         }
 
         // Claiming is offered only once the count is reached and the reward has not yet been

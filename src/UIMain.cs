@@ -42,13 +42,13 @@ public class UIMain : UI_MainBase
     private int[] ReturnIntervals;
     private int[] LuckyboxIntervals;
     private int[] SpecialIntervals;
-    private System.Collections.Generic.List<int> EventIntervals;
+    private List<int> EventIntervals;
 
     private Queue<UICard> Queue = new Queue<UICard>();
     private List<UICard> FuncCards = new List<UICard>();
     private List<UIBoard> Boards = new List<UIBoard>();
 
-    private System.Collections.Generic.List<int> CardPile = new System.Collections.Generic.List<int>();
+    private List<int> CardPile = new List<int>();
 
     private System.Random Random = new System.Random();
 
@@ -62,9 +62,9 @@ public class UIMain : UI_MainBase
     private GameInfo CurrentGameInfo;
 
     private GameConfigPlayerLevel CurrentLevel;
-    private System.Collections.Generic.List<int> GROUP_WEIGHT;
-    private System.Collections.Generic.List<int> GROUP_END_WEIGHT;
-    private System.Collections.Generic.List<int> GROUP_STEP;
+    private List<int> GROUP_WEIGHT;
+    private List<int> GROUP_END_WEIGHT;
+    private List<int> GROUP_STEP;
     private readonly int[] groupWeight = new int[3];
 
     private const float FUNCTION_CARD_THREHOLD = 10f;
@@ -372,7 +372,7 @@ public class UIMain : UI_MainBase
     private void InitWithInfo(GameInfo info)
     {
         CurrentGameInfo = Serializer.DeepClone(info);
-        CardPile = new System.Collections.Generic.List<int>(info.CardPile);
+        CardPile = new List<int>(info.CardPile);
 
         for (int i = 0; i < Boards.Count; i++)
         {

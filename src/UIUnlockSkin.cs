@@ -34,7 +34,7 @@ public class UIUnlockSkin : UI_UnlockSkinBase {
     /// <summary>
     /// SetInfo must be called before the use button is pressed, or ConfigSkin is null.
     /// </summary>
-    public void SetInfo(renrivel.GameConfigSkin skin)
+    public void SetInfo(GameConfigSkin skin)
     {
         ConfigSkin = skin;
         int value = MonoBehaviourSingleton<GameUser>.GetSingleton().SkinRequires[(int)skin.requireType];           
