@@ -51,8 +51,7 @@ public class PList : Dictionary<string,object>
 		List<object> array = new List<object>();
 		foreach(XmlNode val in elements)
 		{
-			object obj=ParseValue(val);
-			array.Add(obj);
+			array.Add(ParseValue(val));
 		}
 		return array;
 	}
@@ -66,8 +65,7 @@ public class PList : Dictionary<string,object>
 			Parse(dict, val.ChildNodes);
 			return dict;
 		case "array":
-			List<object> array = ParseArray(val.ChildNodes);
-			return array;
+			return ParseArray(val.ChildNodes);
 		default:
 			return praseXMLValue(val.InnerXml);
 		}
